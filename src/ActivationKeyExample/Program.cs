@@ -22,16 +22,16 @@ namespace ActivationKeyExample
          */
         private static string Hash_Create(string product, string serialNo, string[] mfa, int timeWindow=0)
         {
-            string saltRountimeIncrement = "";
+            string timeIncrement = "";
             if (timeWindow > 0)
             {
                 double currentTimeIncrement = Hash_CalcTimeIncrement(timeWindow);
-                saltRountimeIncrement = Convert.ToString(currentTimeIncrement);
+                timeIncrement = Convert.ToString(currentTimeIncrement);
             }
 
             string comboDetails = string.Join("", mfa);
 
-            string saltInput = product + serialNo + comboDetails + saltRountimeIncrement;
+            string saltInput = product + serialNo + comboDetails + timeIncrement;
 
             string retVal1 = BCrypt.Net.BCrypt.HashPassword(saltInput, 5);
             byte[] retVal2 = Encoding.UTF8.GetBytes(retVal1);
